@@ -162,7 +162,6 @@ namespace UnityEngine
         static Dictionary<string, int> ints = new Dictionary<string, int>();
         public static int GetInt(string key) { return ints.TryGetValue(key, out int v) ? v : 0; }
         public static void SetInt(string key, int value) { ints[key] = value; }
-        public static void DeleteAll() { ints.Clear(); }
     }
 
     public static class Application
