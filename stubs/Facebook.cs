@@ -15,7 +15,7 @@ namespace Facebook.Unity
     {
         public static bool offline;
         public static Dictionary<string, int> scores = new Dictionary<string, int>();
-        public static List<AppRequest> requests = new List<AppRequest>(), sent = new List<AppRequest>();
+        public static List<AppRequest> requests = new List<AppRequest>();
 
         public static void LogIn(Action<bool> callback) { callback(!offline); }
         public static void LogOut() { }
@@ -32,11 +32,7 @@ namespace Facebook.Unity
 
         public static void DeleteRequest(AppRequest request) { if (!offline) requests.Remove(request); }
 
-        public static void SendRequest(string objectId, Action<bool> callback)
-        {
-            if (!offline) sent.Add(new AppRequest { objectId = objectId });
-            callback(!offline);
-        }
+        public static void SendRequest(string objectId, Action<bool> callback) { callback(!offline); }
 
         public static void Share(string link, string image, Action<bool> callback) { callback(!offline); }
     }
