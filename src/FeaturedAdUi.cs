@@ -102,6 +102,8 @@ public class FeaturedAdUi : MonoBehaviour
             // fade-in ends.
             enabled = true;
             close = true;
+            // A fade-in still running stops here, so its end cannot Reset the close away.
+            show = false;
             enable = true;
             enableImageClick = false;
         }

@@ -110,9 +110,7 @@ public class ScoreManager : MonoBehaviour
 		yield return PV.P2;
 
 
-		// This always moves the percentage pop-up parent, even while the new-record pop-up is
-		// running.
-		StartCoroutine(Actions.MoveTo(UIPopUpPercentageParent, Vector2.zero, 0.2f));
+		StartCoroutine(Actions.MoveTo(parent, Vector2.zero, 0.2f));
 
 
 		yield return PV.S1;

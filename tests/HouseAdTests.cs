@@ -39,6 +39,12 @@ public class HouseAdTests : SceneTest
         Scene.Frames(0.6f);
         Assert.False(FeaturedAdUi.isOpen);
         Assert.True(closed);
+        // A close during the fade-in still fades the ad out.
+        FeaturedAdUi.Show(0, false);
+        Scene.Frames(0.75f);
+        FeaturedAdUi.Close();
+        Scene.Frames(0.6f);
+        Assert.False(FeaturedAdUi.isOpen);
     }
 
     [Fact]

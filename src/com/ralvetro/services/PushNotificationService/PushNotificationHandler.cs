@@ -70,6 +70,8 @@ namespace com.ralvetro.services.PushNotificationService {
                 amount = int.Parse((string) additionalData[KEY_VIRTUAL_CURRENCY]);
 
                 if (IsToShowNow() && PushNotification.Instance != null) {
+                    // This one replaces any pending one, so that is not shown again later.
+                    isPushNotificationPending = false;
                     PushNotification.Instance.ShowNotification();
                 } else {
                     // A second notification arriving before this one is shown overwrites title,
