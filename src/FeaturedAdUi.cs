@@ -71,19 +71,19 @@ public class FeaturedAdUi : MonoBehaviour
         Reset();
     }
 
-    private void CheckOverlayFadeValue(float overlayFadeVaule)
+    private void CheckOverlayFadeValue(float overlayFadeValue)
     {
-        if (overlayFadeVaule < 0)
+        if (overlayFadeValue < 0)
         {
             _overlayFade = 0;
         }
-        else if (overlayFadeVaule > 255)
+        else if (overlayFadeValue > 255)
         {
             _overlayFade = 255;
         }
         else
         {
-            _overlayFade = overlayFadeVaule;
+            _overlayFade = overlayFadeValue;
         }
     }
     

@@ -187,11 +187,11 @@ public class ScoreManager : MonoBehaviour
 
 	public static bool IsScored50FirstTime()
 	{
-		int is_scored_50_2018 = PlayerPrefs.GetInt("score_manager_is_scored");
+		int is_scored_50 = PlayerPrefs.GetInt("score_manager_is_scored");
 
 		// The offer flag is set only while the saved marker is still zero; SetFlagTo50 writes 1 so
 		// later runs return false.
-		if (is_scored_50_2018 == 0 && score >= 50)
+		if (is_scored_50 == 0 && score >= 50)
 		{
 			isToShow50PlusOffer = true;
 			return true;
