@@ -16,7 +16,7 @@ public class ScoreManager : MonoBehaviour
 	/// </summary>
 	public static int highScore // Get saved high score value
 	{
-		get { return PlayerPrefs.GetInt("key_hs"); }
+		get { return PlayerPrefs.GetInt(CONSTANT.KEY_HS); }
 	}
 
 
@@ -144,12 +144,12 @@ public class ScoreManager : MonoBehaviour
 
 	public void SaveHighScore()
 	{
-		int hs_saved = PlayerPrefs.GetInt("key_hs");
+		int hs_saved = PlayerPrefs.GetInt(CONSTANT.KEY_HS);
 		// Only a strictly higher score is saved and sent to the leaderboard; equal scores change
 		// nothing.
 		if (score > hs_saved)
 		{
-			PlayerPrefs.SetInt("key_hs", score); // Update high score value
+			PlayerPrefs.SetInt(CONSTANT.KEY_HS, score); // Update high score value
 			// The celebration is skipped when the saved best was zero, so a first run sets a
 			// record quietly.
 			if (hs_saved > 0)
