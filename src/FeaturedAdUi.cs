@@ -209,9 +209,7 @@ public class FeaturedAdUi : MonoBehaviour
             return;
         }
         
-        HouseAdInfo featuredAd;
-
-        featuredAd = new HouseAdInfo();
+        HouseAdInfo featuredAd = new HouseAdInfo();
         bool featuredAdFound = false;
         // The online list is preferred once HouseAd is ready; otherwise the bundled preloaded list
         // is used.

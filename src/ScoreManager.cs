@@ -78,7 +78,7 @@ public class ScoreManager : MonoBehaviour
 			// reaches 100 only once score passes the saved best; with a best of 99, 50 meters
 			// gives 50%.
 			int percentage = (int)CMath.GetPercentage(score, highScore + 1);
-			UIBestScoreLoadingBar.fillAmount = (float)percentage / 100f;
+			UIBestScoreLoadingBar.fillAmount = percentage / 100f;
 
 			if (percentage == 25 || percentage == 50 || percentage == 75 || percentage == 100)
 			{

@@ -51,13 +51,11 @@ namespace com.ralvetro.services.PushNotificationService {
         }
 
         private void HandleNotificationReceived(OSNotification notification) {
-            var payload = notification.payload;
-            ProcessNotification(payload);
+            ProcessNotification(notification.payload);
         }
 
         private void HandleNotificationOpened(OSNotificationOpenedResult result) {
-            var payload = result.notification.payload;
-            ProcessNotification(payload);
+            ProcessNotification(result.notification.payload);
         }
 
         private void ProcessNotification(OSNotificationPayload payload) {
